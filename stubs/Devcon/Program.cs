@@ -1,0 +1,55 @@
+// Stand-in for Windows' devcon, which DevconnHelper starts as Drivers\USB\Devcon\Devconx64.exe
+// (Devconx86.exe on a 32-bit system). It works on the device list file (see UsbDeviceList.cs):
+//   devcon -r update "<inf>" "<hardware id>"   installs the service that the INF's AddService line
+//                                               names on every device with that VID and PID
+//   devcon driverfiles "<hardware id>"         tells where the driver of such a device came from
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace Selbera.Drivers.DriverInstaller.Stubs
+{
+    internal static class Program
+    {
+        private static int Main(string[] args)
+        {
+            List<string> arguments = args.Where(t => t != "-r").ToList();
+            List<string[]> devices = UsbDeviceList.Load();
+            if (arguments.Count == 3 && arguments[0] == "update")
+            {
+                List<string[]> matches = devices.Where(t => UsbDeviceList.VidPid(t[0]) == UsbDeviceList.VidPid(arguments[2])).ToList();
+                string service = File.Exists(arguments[1])
+                    ? File.ReadLines(arguments[1]).Where(t => t.StartsWith("AddService")).Select(t => t.Split('=', ',')[1].Trim()).FirstOrDefault()
+                    : null;
+                if (service == null || matches.Count == 0)
+                {
+                    Console.WriteLine("devcon failed: no driver in \"{0}\" or no device matches {1}.", arguments[1], arguments[2]);
+                    return 1;
+                }
+                foreach (string[] device in matches)
+                {
+                    device[2] = service;
+                    device[3] = "OK";
+                }
+                UsbDeviceList.Save(devices);
+                Console.WriteLine("Drivers updated successfully.");
+                return 0;
+            }
+            if (arguments.Count == 2 && arguments[0] == "driverfiles")
+            {
+                string[] installed = devices.FirstOrDefault(t => UsbDeviceList.VidPid(t[0]) == UsbDeviceList.VidPid(arguments[1]) && t[2].Length > 0);
+                if (installed == null)
+                {
+                    Console.WriteLine("No driver installed for {0}.", arguments[1]);
+                    return 1;
+                }
+                Console.WriteLine(installed[0]);
+                Console.WriteLine("    Driver installed from {0}.inf", installed[2]);
+                return 0;
+            }
+            Console.WriteLine("devcon failed: unknown command.");
+            return 2;
+        }
+    }
+}
