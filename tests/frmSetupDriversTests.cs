@@ -39,22 +39,26 @@ namespace Selbera.Drivers.DriverInstaller.Tests
         }
 
         /// <summary>
-        /// Shows the dialog and waits for the automatic pass that Load starts.
+        /// Whether the automatic pass that Load starts has ended: Re-detect, disabled while it runs,
+        /// is enabled again. Seen through EnabledChanged, as a short pass can end between two looks.
         /// </summary>
-        private static void ShowAndWaitForAutomaticPass(frmSetupDrivers form)
-        {
-            form.Show();
-            WaitForAutomaticPass(form);
-        }
-
-        /// <summary>
-        /// Waits for the automatic pass that Load starts to run and end (Re-detect is enabled again).
-        /// </summary>
-        private static void WaitForAutomaticPass(frmSetupDrivers form)
+        private static Func<bool> AutomaticPassEnded(frmSetupDrivers form)
         {
             Button redetect = Find<Button>(form, "btnRedetect");
-            WaitFor(() => !redetect.Enabled);
-            WaitFor(() => redetect.Enabled);
+            bool disabled = !redetect.Enabled, ended = false;
+            redetect.EnabledChanged += (sender, e) =>
+            {
+                ended = disabled && redetect.Enabled;
+                disabled = !redetect.Enabled;
+            };
+            return () => ended;
+        }
+
+        private static void ShowAndWaitForAutomaticPass(frmSetupDrivers form)
+        {
+            Func<bool> ended = AutomaticPassEnded(form);
+            form.Show();
+            WaitFor(ended);
         }
 
         private static string[][] Rows(Form form)
@@ -135,6 +139,7 @@ namespace Selbera.Drivers.DriverInstaller.Tests
             DeviceInfo device = new DeviceInfo("Other", 0x046D, 0xC52B, false) { Status = USBDeviceStatus.OnlineAndException };
             using (frmSetupDrivers form = new frmSetupDrivers(new List<DeviceInfo> { device }, TelveriaSoftwareName.Unknown, Chinese))
             {
+                Func<bool> ended = AutomaticPassEnded(form);
                 form.Show();
                 Assert.Equal("Other", Rows(form).Single()[0]);
 
@@ -142,7 +147,7 @@ namespace Selbera.Drivers.DriverInstaller.Tests
 
                 Assert.Equal(new[] { form }, Application.OpenForms.Cast<Form>());
                 Assert.Empty(Rows(form));
-                WaitForAutomaticPass(form);
+                WaitFor(ended);
                 Assert.Equal(new[] { other }, File.ReadAllLines(path));
             }
         }
