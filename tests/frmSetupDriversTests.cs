@@ -112,18 +112,19 @@ namespace Selbera.Drivers.DriverInstaller.Tests
                 Assert.Equal("STM32设备", Rows(form).Single()[0]);
 
                 List<Form> messageBoxes = new List<Form>();
-                System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 };
-                closer.Tick += (sender, e) =>
+                using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 })
                 {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(t => t != form).ToList())
+                    closer.Tick += (sender, e) =>
                     {
-                        messageBoxes.Add(box);
-                        box.Close();
-                    }
-                };
-                closer.Start();
-                Find<Button>(form, "btnManual").PerformClick();
-                closer.Stop();
+                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(t => t != form).ToList())
+                        {
+                            messageBoxes.Add(box);
+                            box.Close();
+                        }
+                    };
+                    closer.Start();
+                    Find<Button>(form, "btnManual").PerformClick();
+                }
 
                 Assert.Single(messageBoxes);
                 Assert.Equal(new[] { Stm32 + "|usbser|OK" }, File.ReadAllLines(path));
