@@ -1,14 +1,17 @@
 using System;
 using System.Linq;
 using System.Diagnostics;
+using System.IO;
+using System.Reflection;
 
 namespace Selbera.Drivers.DriverInstaller
 {
     public class DevconnHelper
     {
         /// <summary>
-        /// The first pass updates from the INF for this hardware ID; if that fails, a second devcon
-        /// call is used. Success is judged only by English text in devcon's output.
+        /// The first pass updates from the INF for this hardware ID; if that fails, devcon adds the
+        /// INF's driver package to the driver store. Success is judged only by English text in
+        /// devcon's output.
         /// </summary>
         public static bool InstallDriver(DeviceInfo device)
         {
@@ -27,10 +30,10 @@ namespace Selbera.Drivers.DriverInstaller
             }
             else
             {
-                command = "driverfiles";
-                 string arguments1 = command + " \"" + device.HardwareID + "\"";
+                command = "dp_add";
+                 string arguments1 = command + " \"" + device.GetInfFilePath() + "\"";
                  result = ExecuteCommand(devConnPath, arguments1);
-                 if (result.Contains("Driver installed from"))
+                 if (result.Contains("added."))
                  {
                      bResult = true;
                  }
@@ -40,12 +43,13 @@ namespace Selbera.Drivers.DriverInstaller
 
         private static string GetDevconnExePath()
         {
-            // The devcon path is resolved from the current directory, while INF and config paths
-            // use the assembly folder. The two differ if the working directory changes.
+            // Devcon lies beside the assembly, as the INF and config files do, whatever the
+            // working directory.
+            string assemblyPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             if(System.Environment.Is64BitOperatingSystem)
-                return System.Environment.CurrentDirectory + @"\Drivers\USB\Devcon\Devconx64.exe";
+                return assemblyPath + @"\Drivers\USB\Devcon\Devconx64.exe";
             else
-                return System.Environment.CurrentDirectory + @"\Drivers\USB\Devcon\Devconx86.exe";
+                return assemblyPath + @"\Drivers\USB\Devcon\Devconx86.exe";
         }
 
         static string ExecuteCommand(string fileName, string arguments)

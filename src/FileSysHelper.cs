@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Diagnostics;
 using System.Security.AccessControl;
+using System.Security.Principal;
 
 namespace Selbera.Drivers.DriverInstaller
 {
@@ -173,11 +174,12 @@ namespace Selbera.Drivers.DriverInstaller
         public static void SetPermission(string directoryPath)
         {
             DirectorySecurity security = Directory.GetAccessControl(directoryPath);
-            // Grants Write, ReadAndExecute and WriteData to the "Everyone" account name, which is
-            // resolved by name, so the lookup depends on the system language.
-            security.AddAccessRule(new FileSystemAccessRule("Everyone", FileSystemRights.Write, AccessControlType.Allow));
-            security.AddAccessRule(new FileSystemAccessRule("Everyone", FileSystemRights.ReadAndExecute, AccessControlType.Allow));
-            security.AddAccessRule(new FileSystemAccessRule("Everyone", FileSystemRights.WriteData, AccessControlType.Allow));
+            // Grants Write, ReadAndExecute and WriteData to Everyone, named by its well-known SID
+            // so that it holds in every system language.
+            SecurityIdentifier everyone = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
+            security.AddAccessRule(new FileSystemAccessRule(everyone, FileSystemRights.Write, AccessControlType.Allow));
+            security.AddAccessRule(new FileSystemAccessRule(everyone, FileSystemRights.ReadAndExecute, AccessControlType.Allow));
+            security.AddAccessRule(new FileSystemAccessRule(everyone, FileSystemRights.WriteData, AccessControlType.Allow));
             Directory.SetAccessControl(directoryPath, security);
         }
 
@@ -191,10 +193,11 @@ namespace Selbera.Drivers.DriverInstaller
             FileInfo fileInfo = new FileInfo(fileName);
             if (fileInfo.Exists)
             {
-                // The first "(" and ")" anywhere in the full path are used, so parentheses in
-                // folder names take part in the check.
-                int first = fileName.IndexOf("(");
-                int last = fileName.IndexOf(")");
+                // The first "(" and ")" of the file name are used; parentheses in folder names
+                // take no part.
+                int nameIndex = fileName.Length - Path.GetFileName(fileName).Length;
+                int first = fileName.IndexOf("(", nameIndex);
+                int last = fileName.IndexOf(")", nameIndex);
                 int currentIndex = -1;
                 if ((first != -1) && (last != -1) && (last > first) && int.TryParse(fileName.Substring(first + 1, last - first - 1), out currentIndex))
                 {

@@ -155,7 +155,7 @@ namespace Selbera.Drivers.DriverInstaller
             {
                 // Matching uses the enum's name, so an enum member must be spelled exactly as the
                 // XML name attribute.
-                TelveriaSoftware software = SoftwareList.FirstOrDefault(t => t.Name == softName.ToString());
+                TelveriaSoftware software = SoftwareList?.FirstOrDefault(t => t.Name == softName.ToString());
                 if(software != null)
                     deviceList = software.SupportDevices;
                 else

@@ -14,11 +14,11 @@ namespace Selbera.Drivers.DriverInstaller.Tests
 
         /// <summary>
         /// Writes the device list that the stand-ins read (one device a line, as stubs/usb-devices.txt)
-        /// and runs from the output folder, where DevconnHelper finds devcon, as the example does.
+        /// and runs from another folder than the library's, as a program started from a shortcut does.
         /// </summary>
         internal static string WriteDevices(params string[] lines)
         {
-            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            Environment.CurrentDirectory = Path.GetTempPath();
             string path = Path.Combine(Path.GetTempPath(), "usb-devices-test.txt");
             File.WriteAllLines(path, lines);
             Environment.SetEnvironmentVariable("USB_DEVICES_FILE", path);
@@ -81,12 +81,16 @@ namespace Selbera.Drivers.DriverInstaller.Tests
             try
             {
                 Assert.False(new USBDriverInstaller("HPC", 0x2E19, 0x0001).AutoInstallDriver());
+                Assert.Equal(new[] { Hpc + "||Error" }, File.ReadAllLines(path));
+
+                // A driver already on the device is no install.
+                WriteDevices(Hpc + "|usbser|Error");
+                Assert.False(new USBDriverInstaller("HPC", 0x2E19, 0x0001).AutoInstallDriver());
             }
             finally
             {
                 hpc.InfFileName = infFileName;
             }
-            Assert.Equal(new[] { Hpc + "||Error" }, File.ReadAllLines(path));
         }
     }
 }

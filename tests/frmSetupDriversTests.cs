@@ -19,6 +19,14 @@ namespace Selbera.Drivers.DriverInstaller.Tests
     {
         private static readonly CultureInfo Chinese = new CultureInfo("zh-CN");
 
+        /// <summary>
+        /// A control touched off its own thread throws, as under a debugger.
+        /// </summary>
+        static frmSetupDriversTests()
+        {
+            Control.CheckForIllegalCrossThreadCalls = true;
+        }
+
         private static T Find<T>(Form form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true)[0];

@@ -60,7 +60,8 @@ namespace Selbera.Drivers.DriverInstaller.Forms
         #region Events
         private void dgvDeviceList_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            SelectedItem = dgvDeviceList.Rows[0].Tag as DeviceInfo;
+            // A header's content click (RowIndex -1) takes the first row.
+            SelectedItem = dgvDeviceList.Rows[Math.Max(e.RowIndex, 0)].Tag as DeviceInfo;
             btnManual.Enabled = SelectedItem != null;
         }
 
@@ -84,7 +85,7 @@ namespace Selbera.Drivers.DriverInstaller.Forms
                     {
                         USBDriverInstaller usb = new USBDriverInstaller(deviceInfo.DeviceName, deviceInfo.Vid, deviceInfo.Pid);
                         //从auto变到正在安装
-                        dgvDeviceList.Rows[i].Cells["Image"].Value = Resources.SelectionCurrent;
+                        Invoke(new Action(() => dgvDeviceList.Rows[i].Cells["Image"].Value = Resources.SelectionCurrent));
                         if (deviceInfo.IsHasCommonDriver)
                         {
                             // Invoke waits for the delegate to finish, so the captured loop index
@@ -114,6 +115,7 @@ namespace Selbera.Drivers.DriverInstaller.Forms
                                 // Waiting keeps installers running one at a time and lets the
                                 // final refresh see the result.
                                 p.WaitForExit();//等待驱动程序安装完，再继续后面的操作
+                                p.Close();
                             }
                             catch { }
                         }
@@ -162,9 +164,8 @@ namespace Selbera.Drivers.DriverInstaller.Forms
             if (SelectedItem != null)
             {
                 // Manual install covers VID 11801 with any nonzero PID, VID 0x0483 with PID
-                // 0x5740, and IDs found among FTDI devices. The FTDI VID and PID are matched
-                // separately, so they may come from different entries.
-                if ((SelectedItem.Vid == 11801 && SelectedItem.Pid > 0) || SelectedItem.Vid == 0x0483 && SelectedItem.Pid == 0x5740 || (AviationPlugToUSBInfo.Devices.Any(t => t.Vid == SelectedItem.Vid) && AviationPlugToUSBInfo.Devices.Any(t => t.Pid == SelectedItem.Pid)))
+                // 0x5740, and the VID and PID of an FTDI device.
+                if ((SelectedItem.Vid == 11801 && SelectedItem.Pid > 0) || SelectedItem.Vid == 0x0483 && SelectedItem.Pid == 0x5740 || AviationPlugToUSBInfo.Devices.Any(t => t.Vid == SelectedItem.Vid && t.Pid == SelectedItem.Pid))
                 {
                     USBDriverInstaller usb = new USBDriverInstaller(SelectedItem.DeviceName, SelectedItem.Vid, SelectedItem.Pid);
                     usb.ManualInstallDriver();
@@ -239,7 +240,7 @@ namespace Selbera.Drivers.DriverInstaller.Forms
                     if (deviceInfo.Status.ToString().Equals("OnlineAndUninstallDriver"))
                     {
                         USBDriverInstaller usb = new USBDriverInstaller(deviceInfo.DeviceName, deviceInfo.Vid, deviceInfo.Pid);
-                        dgvDeviceList.Rows[i].Cells["Image"].Value = Resources.SelectionCurrent;
+                        this.Invoke(new Action(() => dgvDeviceList.Rows[i].Cells["Image"].Value = Resources.SelectionCurrent));
                         if (deviceInfo.IsHasCommonDriver)
                         {
                             this.Invoke(new Action(() => dgvDeviceList.Rows[i].Cells["ColDriverState"].Value = Resources.Installing));
@@ -263,6 +264,7 @@ namespace Selbera.Drivers.DriverInstaller.Forms
                                 p.StartInfo = s;
                                 p.Start();
                                 p.WaitForExit();//等待驱动程序安装完，再继续后面的操作
+                                p.Close();
                             }
                             catch { }
                         }

@@ -2,7 +2,8 @@
 // (Devconx86.exe on a 32-bit system). It works on the device list file (see UsbDeviceList.cs):
 //   devcon -r update "<inf>" "<hardware id>"   installs the service that the INF's AddService line
 //                                               names on every device with that VID and PID
-//   devcon driverfiles "<hardware id>"         tells where the driver of such a device came from
+//   devcon dp_add "<inf>"                       adds the INF's driver package to the driver store,
+//                                               from which a device plugged in later gets it
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,9 +20,7 @@ namespace Selbera.Drivers.DriverInstaller.Stubs
             if (arguments.Count == 3 && arguments[0] == "update")
             {
                 List<string[]> matches = devices.Where(t => UsbDeviceList.VidPid(t[0]) == UsbDeviceList.VidPid(arguments[2])).ToList();
-                string service = File.Exists(arguments[1])
-                    ? File.ReadLines(arguments[1]).Where(t => t.StartsWith("AddService")).Select(t => t.Split('=', ',')[1].Trim()).FirstOrDefault()
-                    : null;
+                string service = ServiceOf(arguments[1]);
                 if (service == null || matches.Count == 0)
                 {
                     Console.WriteLine("devcon failed: no driver in \"{0}\" or no device matches {1}.", arguments[1], arguments[2]);
@@ -36,20 +35,28 @@ namespace Selbera.Drivers.DriverInstaller.Stubs
                 Console.WriteLine("Drivers updated successfully.");
                 return 0;
             }
-            if (arguments.Count == 2 && arguments[0] == "driverfiles")
+            if (arguments.Count == 2 && arguments[0] == "dp_add")
             {
-                string[] installed = devices.FirstOrDefault(t => UsbDeviceList.VidPid(t[0]) == UsbDeviceList.VidPid(arguments[1]) && t[2].Length > 0);
-                if (installed == null)
+                if (ServiceOf(arguments[1]) == null)
                 {
-                    Console.WriteLine("No driver installed for {0}.", arguments[1]);
+                    Console.WriteLine("devcon failed: no driver package in \"{0}\".", arguments[1]);
                     return 1;
                 }
-                Console.WriteLine(installed[0]);
-                Console.WriteLine("    Driver installed from {0}.inf", installed[2]);
+                Console.WriteLine("Driver package '{0}' added.", Path.GetFileName(arguments[1]));
                 return 0;
             }
             Console.WriteLine("devcon failed: unknown command.");
             return 2;
+        }
+
+        /// <summary>
+        /// The service that the INF's AddService line names; null when the file or the line is missing.
+        /// </summary>
+        private static string ServiceOf(string infPath)
+        {
+            return File.Exists(infPath)
+                ? File.ReadLines(infPath).Where(t => t.StartsWith("AddService")).Select(t => t.Split('=', ',')[1].Trim()).FirstOrDefault()
+                : null;
         }
     }
 }
