@@ -16,9 +16,9 @@ namespace Selbera.Drivers.DriverInstaller.Stubs
         private static int Main(string[] args)
         {
             List<string> arguments = args.Where(t => t != "-r").ToList();
-            List<string[]> devices = UsbDeviceList.Load();
             if (arguments.Count == 3 && arguments[0] == "update")
             {
+                List<string[]> devices = UsbDeviceList.Load();
                 List<string[]> matches = devices.Where(t => UsbDeviceList.VidPid(t[0]) == UsbDeviceList.VidPid(arguments[2])).ToList();
                 string service = ServiceOf(arguments[1]);
                 if (service == null || matches.Count == 0)
