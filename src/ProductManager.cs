@@ -4,8 +4,6 @@ using System.Linq;
 using System.Xml;
 using System.IO;
 using System.Reflection;
-using System.Windows;
-using System.Windows.Controls;
 
 namespace Selbera.Drivers.DriverInstaller
 {

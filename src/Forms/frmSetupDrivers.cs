@@ -8,7 +8,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
-using System.Windows;
 using System.Windows.Forms;
 using Selbera.Drivers.DriverInstaller.Datas.Enums;
 using Selbera.Drivers.DriverInstaller.Properties;
