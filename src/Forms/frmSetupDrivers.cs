@@ -162,9 +162,9 @@ namespace Selbera.Drivers.DriverInstaller.Forms
             }
             if (SelectedItem != null)
             {
-                // Manual install covers VID 11801 with any nonzero PID, VID 0x0483 with PID
+                // Manual install covers VID 0x2E19 with any nonzero PID, VID 0x0483 with PID
                 // 0x5740, and the VID and PID of an FTDI device.
-                if ((SelectedItem.Vid == 11801 && SelectedItem.Pid > 0) || SelectedItem.Vid == 0x0483 && SelectedItem.Pid == 0x5740 || AviationPlugToUSBInfo.Devices.Any(t => t.Vid == SelectedItem.Vid && t.Pid == SelectedItem.Pid))
+                if ((SelectedItem.Vid == 0x2E19 && SelectedItem.Pid > 0) || SelectedItem.Vid == 0x0483 && SelectedItem.Pid == 0x5740 || AviationPlugToUSBInfo.Devices.Any(t => t.Vid == SelectedItem.Vid && t.Pid == SelectedItem.Pid))
                 {
                     USBDriverInstaller usb = new USBDriverInstaller(SelectedItem.DeviceName, SelectedItem.Vid, SelectedItem.Pid);
                     usb.ManualInstallDriver();
