@@ -44,15 +44,12 @@ namespace Selbera.Drivers.DriverInstaller
         public DeviceInfo()
         { }
 
-        /// <summary>
-        /// iscopy sets IsHasCommonDriver.
-        /// </summary>
-        public DeviceInfo(string deviceName, ushort vid, ushort pid, bool iscopy)
+        public DeviceInfo(string deviceName, ushort vid, ushort pid, bool hasCommonDriver)
         {
             DeviceName = deviceName;
             Vid = vid;
             Pid = pid;
-            IsHasCommonDriver = iscopy;
+            IsHasCommonDriver = hasCommonDriver;
         }
 
 

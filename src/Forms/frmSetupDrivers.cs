@@ -220,8 +220,8 @@ namespace Selbera.Drivers.DriverInstaller.Forms
 
                 if ((DateTime.Now - timeStart).TotalSeconds > 1)
                 {
-                    Thread tLogInStart = new Thread(DoRun);
-                    tLogInStart.Start();
+                    Thread runThread = new Thread(DoRun);
+                    runThread.Start();
                     done = true;
                 }
             }
