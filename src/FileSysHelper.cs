@@ -70,12 +70,9 @@ namespace Selbera.Drivers.DriverInstaller
 
         public static string GetFileSize(FileInfo fileInfo)
         {
-            string fileSize = string.Empty;
-            long length = fileInfo.Length;
             // The size is rounded up to whole KB: 1 byte gives 1KB, 1025 bytes gives 2KB, and 0
             // gives 0KB.
-            fileSize = Math.Ceiling((decimal)length / 1024).ToString() + "KB";
-            return fileSize;
+            return Math.Ceiling((decimal)fileInfo.Length / 1024).ToString() + "KB";
         }
 
         /// <summary>

@@ -108,8 +108,7 @@ namespace Selbera.Drivers.DriverInstaller.Forms
                             {
                                 //Start exe
                                 var p = new Process();
-                                var s = new ProcessStartInfo(filePath);
-                                p.StartInfo = s;
+                                p.StartInfo = new ProcessStartInfo(filePath);
                                 p.Start();
                                 // Waiting keeps installers running one at a time and lets the
                                 // final refresh see the result.
@@ -259,8 +258,7 @@ namespace Selbera.Drivers.DriverInstaller.Forms
                             {
                                 //Start exe
                                 var p = new Process();
-                                var s = new ProcessStartInfo(filePath);
-                                p.StartInfo = s;
+                                p.StartInfo = new ProcessStartInfo(filePath);
                                 p.Start();
                                 p.WaitForExit();//等待驱动程序安装完，再继续后面的操作
                                 p.Close();
